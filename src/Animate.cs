@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; adding it to an object changes nothing.
+/// </summary>
+public class Animate : MonoBehaviour {
+}
