@@ -16,8 +16,7 @@ public class Utilities : MonoBehaviour
 	{
 		string filePath = Application.dataPath;
 
-		// The name is passed on as XML text, not as a file path.
-		return LoadXML(named);
+		return LoadXML(File.ReadAllText(Path.GetFullPath(Path.Combine(filePath, @"..\")) + named));
     }
 
 	public static bool FileExists(string named)
