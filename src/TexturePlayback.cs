@@ -22,7 +22,7 @@ public int height = 512;
 public float PlayAtFramerate = 25.0f;
 public string myMovie = "SomeMovie.mov";
 /// <summary>
-/// Seconds between texture updates, about 33 per second; PlayAtFramerate is not read here.
+/// Seconds between texture updates, set from PlayAtFramerate at start.
 /// </summary>
 float MovieFramerate = 0.03f;
 public bool PlayLoop;
@@ -37,6 +37,7 @@ private Texture2D m_Texture;
   
 void Start ()
 {
+    MovieFramerate = 1.0f / PlayAtFramerate;
     // Texture size is passed to the native player, which writes frames by instance ID.
     m_Texture = new Texture2D (width, height, TextureFormat.RGB24, false);
         m_Texture.Apply ();
@@ -73,10 +74,9 @@ void mPlay () {
 void mEnd () {
       // stop the async coroutine
       StopCoroutine ("MovieUpdate");
-      // Looping restarts through mPlay, reloading the movie; LoopCounter never increments, so logs
-      // always show the same number.
+      // Looping restarts through mPlay, reloading the movie; LoopCounter counts the loops.
       if (PlayLoop) {
-            Debug.Log ("Starting loop nr: " + LoopCounter);
+            Debug.Log ("Starting loop nr: " + ++LoopCounter);
             mPlay ();
       }
 }

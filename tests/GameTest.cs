@@ -2,10 +2,6 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Xunit;
-
-// The engine's state is static, so the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test runs in a new working folder, where the levels and the player prefs live.
 public abstract class GameTest : IDisposable
