@@ -179,6 +179,8 @@ public class LevelManager : MonoBehaviour
 
         MonoBehaviour.print(path);
         files = Directory.GetFiles(path, "_*.sloth*");
+        // The file system may list them in any order; the levels are numbered by name.
+        System.Array.Sort(files);
         }
     }
 

@@ -100,7 +100,7 @@ namespace UnityEngine
 		}
 		static float Wrap(double radians)
 		{
-			float d = (float)(radians * Mathf.Rad2Deg) % 360f;
+			float d = (float)Math.Round(radians * Mathf.Rad2Deg % 360, 4);
 			d = d < 0 ? d + 360f : d;
 			return d > 359.9999f ? 0 : d;
 		}

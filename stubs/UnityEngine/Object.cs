@@ -86,6 +86,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
 		// Self first, then the children depth first; inactive objects are skipped, as in Unity.
 		internal IEnumerable<GameObject> Tree()

@@ -7,6 +7,7 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 
+	[Serializable]
 	public class UnityEvent
 	{
 		UnityAction calls;
@@ -39,6 +40,7 @@ namespace UnityEngine.UI
 
 	public class Button : MonoBehaviour
 	{
+		[Serializable]
 		public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
