@@ -151,6 +151,8 @@ public static partial class Scenes
 		GameObject g = Obj(name, null, new[] { typeof(SpriteRenderer), typeof(Collider2D) }.Concat(types).ToArray());
 		g.GetComponent<SpriteRenderer>().sprite = Art(name);
 		g.GetComponent<Collider2D>().isTrigger = trigger;
+		// Triggers are on the Ignore Raycast layer, so the hook's casts (mask 1) pass through them.
+		g.layer = trigger ? 2 : 0;
 		Part part = g.AddComponent<Part>();
 		part.part = new LevelPart();
 		part.grippable = grippable;

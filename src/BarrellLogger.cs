@@ -42,9 +42,7 @@ public class BarrellLogger : MonoBehaviour {
 			}
 			if(go.transform.name == "RegularBarrell(Clone)"){
 				Debug.Log("Reg Barrell");
-				// Regular barrels are recorded with the large prefab, so they come back as
-				// sbarrellarge.
-				positions.Add(new Barrell(sbarrellarge, go.transform.position, go.transform.rotation));
+				positions.Add(new Barrell(sbarrell, go.transform.position, go.transform.rotation));
 			}
 		}
 	}

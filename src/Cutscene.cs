@@ -45,13 +45,13 @@ public class Cutscene : MonoBehaviour {
 		}
 		if(Input.anyKeyDown){
 			phrase++;
-			// Past the last line the cutscene is destroyed; UpdateScene still runs this frame with
-			// an out-of-range index.
+			// Past the last line the cutscene is destroyed.
 			if(phrase > scenes[scene].lines.Length-1){
 				Destroy(transform.root.gameObject);
 				sceneObj.SetActive(true);
+			}else{
+				UpdateScene();
 			}
-			UpdateScene();
 		}
 		// Camera eases to the target of the speaker position at rate 5 per second.
 		transform.localPosition = Vector3.Lerp(transform.localPosition, localPosTarget, 5*Time.deltaTime);

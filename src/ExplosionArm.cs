@@ -16,9 +16,9 @@ public class ExplosionArm : MonoBehaviour
 
     void Update()
     {
-        gravitySpeed += gravity * Time.deltaTime;
-        // Keeps the vertical speed within plus or minus maxFallSpeed. With positive gravity, the
-        // pieces drift upward.
+        gravitySpeed -= gravity * Time.deltaTime;
+        // Keeps the vertical speed within plus or minus maxFallSpeed, so the pieces fall at up to
+        // maxFallSpeed.
         gravitySpeed = Mathf.Clamp(gravitySpeed, -maxFallSpeed, maxFallSpeed);
 
         // Translate moves in local space, so the pieces follow this object's rotation.

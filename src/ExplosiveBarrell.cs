@@ -42,9 +42,8 @@ public class ExplosiveBarrell : MonoBehaviour
 
                 if (dist < 3)
                 {
-                    // Chains Kill within 3 units. Without the DontRequireReceiver option, a body
-                    // that has no Kill method logs an error.
-                    rb.SendMessage("Kill");
+                    // Chains Kill within 3 units; a body that has no Kill method ignores it.
+                    rb.SendMessage("Kill", SendMessageOptions.DontRequireReceiver);
                 }
             }
         }

@@ -720,9 +720,21 @@ public class Manager : MonoBehaviour {
 
         finishString = string.Format("{0:D2}:{1:D2}:{2:D3}", t.Minutes, t.Seconds, t.Milliseconds);
 
-        if(seconds > editor.save.bronzeMedalTime)
+        if(seconds <= editor.save.legendMedalTime)
+            winning = legendS;
+        else if(seconds <= editor.save.developerMedalTime)
+            winning = developerS;
+        else if(seconds <= editor.save.goldMedalTime)
+            winning = goldS;
+        else if(seconds <= editor.save.silverMedalTime)
+            winning = silverS;
+        else if(seconds <= editor.save.bronzeMedalTime)
+            winning = bronzeS;
+        else
             winning = failureS;
 
+        // The player is gone by winning, not by dying, so no game over follows a replay.
+        enableDeath = false;
         Object.Destroy(currentPlayer);
 
 
