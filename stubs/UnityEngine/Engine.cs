@@ -19,14 +19,13 @@ namespace UnityEngine
 		internal static bool building;
 		internal static object levelToLoad;
 		public static bool quit;
-		public static int frameCount;
+		static int frameCount;
 
 		// Moves an object and its children out of the scene, where Unity keeps its assets.
-		public static T Prefab<T>(T o) where T : Object
+		public static GameObject Prefab(GameObject g)
 		{
-			GameObject g = o as GameObject ?? (o as Component).gameObject;
 			foreach (GameObject child in g.Tree()) objects.Remove(child);
-			return o;
+			return g;
 		}
 
 		static MethodInfo Method(Type type, string name)
@@ -82,7 +81,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Send(string message)
+		internal static void Send(string message)
 		{
 			foreach (MonoBehaviour b in Scripts(objects).Where(b => b.started).ToArray()) Call(b, message);
 		}
@@ -144,7 +143,6 @@ namespace UnityEngine
 			{
 				Component c = o as Component;
 				if (c != null && !(c is Transform)) { c.destroyed = true; c.gameObject.components.Remove(c); }
-				o.destroyed = c != null || o.destroyed;
 				return;
 			}
 			if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);

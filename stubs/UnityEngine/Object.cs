@@ -171,7 +171,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return parent == null ? this : parent.root; } }
-		public int childCount { get { return children.Count; } }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public Vector3 position
@@ -187,7 +186,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void Translate(Vector3 v) { position += rotation * v; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }

@@ -45,7 +45,6 @@ namespace UnityEngine
 	public struct ContactPoint2D
 	{
 		public Vector2 normal;
-		public Vector2 point;
 	}
 
 	public class Collision2D
@@ -117,7 +116,7 @@ namespace UnityEngine
 					if (overlap.x < overlap.y) { normal = new Vector2(Math.Sign(d.x) >= 0 ? 1 : -1, 0); body.velocity.x = 0; }
 					else { normal = new Vector2(0, Math.Sign(d.y) >= 0 ? 1 : -1); body.velocity.y = 0; }
 					body.transform.position += (Vector3)new Vector2(normal.x * overlap.x, normal.y * overlap.y);
-					ContactPoint2D contact = new ContactPoint2D { normal = normal, point = own.Center - new Vector2(normal.x * own.Extents.x, normal.y * own.Extents.y) };
+					ContactPoint2D contact = new ContactPoint2D { normal = normal };
 					body.SendMessage("OnCollisionStay2D", new Collision2D { collider = other, contacts = new[] { contact } }, SendMessageOptions.DontRequireReceiver);
 				}
 			}
