@@ -26,13 +26,14 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void LevelLoadsAndTheTimerStartsAtTheFirstClick()
+	public void EditorsLevelLoadsAndTheTimerStartsAtTheFirstClick()
 	{
-		Level("_001 Test", 10, At(Spawn, 1, 2), At(Block, 1, 0), At(Metal, 3, 0, 90));
+		Engine.LoadLevel("LevelEditor");
+		Run("", "key Space", "click Spawn", "mouse 700 400", "press 0", "click Metal", "mouse 700 300", "press 0", "type 1 _001 Test", "type 7 10", "click Save");
 		Play();
-		Assert.Equal(new[] { "Block(Clone)", "Metal(Clone)", "Spawn(Clone)" }, Placed().Select(p => p.name).OrderBy(n => n));
+		Assert.Equal(new[] { "Metal(Clone)", "Spawn(Clone)" }, Placed().Select(p => p.name).OrderBy(n => n));
 		Assert.Equal(-10, Physics2D.gravity.y);
-		Assert.Equal(new Vector3(1, 2, 0), Player.transform.position);
+		Assert.Equal(new Vector3(0.5f, 0.5f, 0), Player.transform.position);
 		Run("wait 1");
 		Assert.Equal(0, Manager.seconds);
 		Run(Click(5, 5), "wait 1");

@@ -25,6 +25,8 @@ public class LevelSelectTests : GameTest
 			Assert.Equal(new[] { "First", "Second", "Third" }[int.Parse(number) - 1], name);
 			Assert.Equal(name == "Third", button.Find("Locked") != null);
 		}
+		Run("scroll Scrollbar 0");
+		Assert.Equal(400, Find("Content").transform.localPosition.y);
 	}
 
 	[Fact]
