@@ -587,7 +587,8 @@ public class Manager : MonoBehaviour {
                 gameOver.SetActive(false);
 
 
-                if(timerStarted)
+                // OnGUI runs for each GUI event; the time counts once a frame, at its Repaint.
+                if(timerStarted && Event.current.type == EventType.Repaint)
                     seconds += Time.deltaTime;
 
                 if(Input.GetMouseButtonDown(0))

@@ -127,8 +127,13 @@ namespace UnityEngine
 			Send("Update");
 			Coroutines();
 			Send("LateUpdate");
-			GUI.BeginFrame();
-			Send("OnGUI");
+			// Each frame's GUI events: a Layout event, then a Repaint event, which answers the host's clicks.
+			foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
+			{
+				Event.current.type = type;
+				GUI.BeginFrame();
+				Send("OnGUI");
+			}
 			GUI.EndFrame();
 			foreach (Object o in doomed.ToArray()) Remove(o);
 			doomed.Clear();

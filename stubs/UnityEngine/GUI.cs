@@ -6,6 +6,13 @@ namespace UnityEngine
 {
 	public class GUISkin : Object { }
 	public class GUILayoutOption { }
+	public enum EventType { Layout, Repaint }
+	// The GUI event that OnGUI is called for.
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type;
+	}
 
 	public static class GUI
 	{
@@ -35,7 +42,7 @@ namespace UnityEngine
 			Record(kind, text, value);
 			int n;
 			labels[text] = n = (labels.ContainsKey(text) ? labels[text] : 0) + 1;
-			return text == clickLabel && n == clickIndex;
+			return text == clickLabel && n == clickIndex && Event.current.type == EventType.Repaint;
 		}
 		internal static string Field(string text)
 		{
