@@ -403,70 +403,84 @@ public class LevelEditor : MonoBehaviour
                 Manager.currentLev = i - 1;
                 print(i);
             }
-            FileStream o1 = new FileStream(Directory.GetFiles(Path.GetFullPath(Path.Combine(path, @"..\")), named + ".sloth*")[0], FileMode.Open);
-
-            BinaryFormatter bin = new BinaryFormatter();
-
-            if (o1.Name.EndsWith(".sloth"))
+            using (FileStream o1 = new FileStream(Directory.GetFiles(Path.GetFullPath(Path.Combine(path, @"..\")), named + ".sloth*")[0], FileMode.Open))
             {
+                BinaryFormatter bin = new BinaryFormatter();
+                bin.Binder = new LevelBinder();
 
-                parts = (List<LevelPart>)bin.Deserialize(o1);
-                foreach (LevelPart lp in parts)
+                if (o1.Name.EndsWith(".sloth"))
                 {
-                    int i1 = 0;
 
-                    foreach (LibraryObject o in objects)
+                    parts = (List<LevelPart>)bin.Deserialize(o1);
+                    foreach (LevelPart lp in parts)
                     {
+                        int i1 = 0;
 
-                        if (lp.type == o.ID)
+                        foreach (LibraryObject o in objects)
                         {
-                            break;
+
+                            if (lp.type == o.ID)
+                            {
+                                break;
+                            }
+                            i1++;
                         }
-                        i1++;
+
+                        GameObject go = (GameObject)Instantiate(objects[i1].part, new Vector3(lp.posX, lp.posY, 0), Quaternion.Euler(0, 0, lp.zRot));
+                        go.SendMessage("UpdatePart", lp.type);
                     }
-
-                    GameObject go = (GameObject)Instantiate(objects[i1].part, new Vector3(lp.posX, lp.posY, 0), Quaternion.Euler(0, 0, lp.zRot));
-                    go.SendMessage("UpdatePart", lp.type);
-                }
-            }
-
-            if (o1.Name.EndsWith(".sloth1"))
-            {
-                SlothSave1 read = (SlothSave1)bin.Deserialize(o1);
-
-                foreach (LevelPart lp in read.parts)
-                {
-                    int i1 = 0;
-
-                    foreach (LibraryObject o in objects)
-                    {
-
-                        if (lp.type == o.ID)
-                        {
-                            break;
-                        }
-                        i1++;
-                    }
-
-                    GameObject go = (GameObject)Instantiate(objects[i1].part, new Vector3(lp.posX, lp.posY, 0), Quaternion.Euler(0, 0, lp.zRot));
-                    go.SendMessage("UpdatePart", lp.type);
                 }
 
-                save.bronzeMedalTime = read.bronzeMedalTime;
-                save.silverMedalTime = read.silverMedalTime;
-                save.goldMedalTime = read.goldMedalTime;
-                save.developerMedalTime = read.developerMedalTime;
-                save.legendMedalTime = read.legendMedalTime;
-                save.gravity = read.gravity;
-                Physics2D.gravity = new Vector2(0, -save.gravity);
-                save.fillRate = read.fillRate;
-            }
+                if (o1.Name.EndsWith(".sloth1"))
+                {
+                    SlothSave1 read = (SlothSave1)bin.Deserialize(o1);
 
-            o1.Close();
+                    foreach (LevelPart lp in read.parts)
+                    {
+                        int i1 = 0;
+
+                        foreach (LibraryObject o in objects)
+                        {
+
+                            if (lp.type == o.ID)
+                            {
+                                break;
+                            }
+                            i1++;
+                        }
+
+                        GameObject go = (GameObject)Instantiate(objects[i1].part, new Vector3(lp.posX, lp.posY, 0), Quaternion.Euler(0, 0, lp.zRot));
+                        go.SendMessage("UpdatePart", lp.type);
+                    }
+
+                    save.bronzeMedalTime = read.bronzeMedalTime;
+                    save.silverMedalTime = read.silverMedalTime;
+                    save.goldMedalTime = read.goldMedalTime;
+                    save.developerMedalTime = read.developerMedalTime;
+                    save.legendMedalTime = read.legendMedalTime;
+                    save.gravity = read.gravity;
+                    Physics2D.gravity = new Vector2(0, -save.gravity);
+                    save.fillRate = read.fillRate;
+                }
+
+            }
         }
 	}
 
     #region Saving
+
+    // A level file holds only these types; one that names any other type is refused before it is read.
+    class LevelBinder : System.Runtime.Serialization.SerializationBinder
+    {
+        public override System.Type BindToType(string assemblyName, string typeName)
+        {
+            foreach (System.Type type in new[] { typeof(SlothSave1), typeof(List<LevelPart>), typeof(LevelPart) })
+            {
+                if (type.FullName == typeName) return type;
+            }
+            throw new System.Runtime.Serialization.SerializationException("Not a level: " + typeName);
+        }
+    }
 
     public void SaveXML(string path, object obj)
     {

@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -48,5 +50,26 @@ public class EditorTests : GameTest
 		Assert.Equal(30, editor.save.bronzeMedalTime);
 		Assert.Equal(9.8f, editor.save.gravity);
 		Assert.Equal(-9.8f, Physics2D.gravity.y);
+	}
+
+	// Any type but a level's; it notes when a file builds it.
+	[System.Serializable]
+	public class Other : ISerializable
+	{
+		public static bool made;
+		public Other() { }
+		protected Other(SerializationInfo info, StreamingContext context) { made = true; }
+		public void GetObjectData(SerializationInfo info, StreamingContext context) { }
+	}
+
+	[Fact]
+	public void FileOfAnotherTypeIsRefusedUnbuiltAndClosed()
+	{
+		using (FileStream file = File.Create("_001 Other.sloth1")) new BinaryFormatter().Serialize(file, new Other());
+		Engine.LoadLevel("LevelEditor");
+		Run("", "click Open", "");
+		Assert.Contains("SerializationException", Log);
+		Assert.False(Other.made);
+		File.Open("_001 Other.sloth1", FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 	}
 }
