@@ -76,37 +76,6 @@ public class LevelManager : MonoBehaviour
 
             go.transform.parent = scroll;
         }
-
-        for (int i = 0; i < files.Length; i++)
-        {
-            string named = Path.GetFileNameWithoutExtension(files[i]);
-
-            GameObject go = (GameObject)Instantiate(button, Vector3.zero, Quaternion.identity);
-
-            go.transform.parent = this.transform;
-
-            float x = (-width * (files.Length / 2.0f)) + (width * i) - (i / perRow * (width * perRow));
-            x = (i % perRow * width) - (perRow * width) / 2.0f + width / 2.0f;
-            float y = (i / perRow * (centerSpace));
-            go.GetComponent<RectTransform>().localPosition = new Vector3(x, -y, 0);
-
-            go.GetComponentInChildren<UnityEngine.UI.Text>().text = string.Empty + (i + 1);
-            go.transform.Find("Button/LevelName").GetComponent<UnityEngine.UI.Text>().text = named.Substring(5, named.Length - 5);
-
-
-            go.transform.Find("Button").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() =>
-            {
-                OpenLevel(named);
-            });
-
-
-            if (playerData.save.maxUnlockedLevel >= i)
-            {
-                Destroy(go.transform.Find("Locked").gameObject);
-            }
-
-            go.transform.parent = scroll;
-        }
 	}
 
     Sprite GetMedal(Medals medal)

@@ -18,7 +18,7 @@ public class LevelSelectTests : GameTest
 	[Fact]
 	public void ListsTheLevelsAndLocksThosePastTheProgress()
 	{
-		Assert.True(Find("Content").transform.Cast<Transform>().Count() >= 3);
+		Assert.Equal(3, Find("Content").transform.Cast<Transform>().Count());
 		foreach (Transform button in Find("Content").transform)
 		{
 			string number = button.GetComponentInChildren<Text>().text, name = button.Find("Button/LevelName").GetComponent<Text>().text;
