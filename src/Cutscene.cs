@@ -30,18 +30,23 @@ public class Cutscene : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Scene index equals the current level; levels beyond the array close the cutscene.
+		// Scene index equals the current level; levels outside the array, or with no number (-1),
+		// keep the level shown and close the cutscene.
 		scene = Manager.currentLev;
 		cam = GetComponent<Camera>();
 		Focus();
+		if(scene < 0 || scene > scenes.Length-1){
+			return;
+		}
 		UpdateScene();
 		sceneObj.SetActive(false);
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if(scene > scenes.Length-1){
+		if(scene < 0 || scene > scenes.Length-1){
 			Destroy(transform.root.gameObject);
+			return;
 		}
 		if(Input.anyKeyDown){
 			phrase++;

@@ -54,6 +54,8 @@ public class LevelEditor : MonoBehaviour
     public int GetLevelNum()
     {
         int a = 0;
+        // A name too short to hold a level number counts as no number.
+        if (Path.GetFileNameWithoutExtension(named).Length < 4) return -1;
         Debug.Log(Path.GetFileNameWithoutExtension(named) + "    " + Path.GetFileNameWithoutExtension(named).Substring(1, 3));
         int.TryParse(Path.GetFileNameWithoutExtension(named).Substring(1, 3), out a);
         return a - 1;
@@ -347,7 +349,7 @@ public class LevelEditor : MonoBehaviour
             string path = Application.dataPath;
             named = test.name;
             int i = 0;
-            if (int.TryParse(named.Substring(1, 3), out i))
+            if (named.Length > 3 && int.TryParse(named.Substring(1, 3), out i))
             {
                 Manager.currentLev = i - 1;
 
@@ -398,7 +400,7 @@ public class LevelEditor : MonoBehaviour
             string path = Application.dataPath;
             named = names;
             int i = 0;
-            if (int.TryParse(named.Substring(1, 3), out i))
+            if (named.Length > 3 && int.TryParse(named.Substring(1, 3), out i))
             {
                 Manager.currentLev = i - 1;
                 print(i);

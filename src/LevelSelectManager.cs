@@ -60,7 +60,7 @@ public class LevelManager : MonoBehaviour
             go.GetComponent<RectTransform>().localPosition = new Vector3(x,-y,0);
 
             go.GetComponentInChildren<UnityEngine.UI.Text>().text = string.Empty + (i+1);
-            go.transform.Find("Button/LevelName").GetComponent<UnityEngine.UI.Text>().text = named.Substring(5, named.Length - 5);
+            go.transform.Find("Button/LevelName").GetComponent<UnityEngine.UI.Text>().text = named.Length > 5 ? named.Substring(5, named.Length - 5) : string.Empty;
             
 
             go.transform.Find("Button").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => 

@@ -52,6 +52,21 @@ public class EditorTests : GameTest
 		Assert.Equal(-9.8f, Physics2D.gravity.y);
 	}
 
+	[Fact]
+	public void LevelWithAShortNameOpensPlaysAndIsListed()
+	{
+		Run("click Spawn", "mouse 700 400", "press 0", "type 1 _ab", "click Save");
+		Engine.LoadLevel("LevelEditor");
+		Run("", "click Open", "");
+		Assert.Equal("Spawn(Clone)", Assert.Single(Placed()).name);
+		Run("click >", "key Space", "wait 0.1");
+		Assert.NotNull(GameObject.FindWithTag("Player"));
+		Engine.LoadLevel("LevelSelect");
+		Run("");
+		Assert.Single(Find("Content").transform.Cast<Transform>());
+		Assert.DoesNotContain("Exception", Log);
+	}
+
 	// Any type but a level's; it notes when a file builds it.
 	[System.Serializable]
 	public class Other : ISerializable

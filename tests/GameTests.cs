@@ -158,6 +158,12 @@ public class GameTests : GameTest
 		Run("click Skip");
 		Assert.Null(Find("Cutscene"));
 		Assert.NotNull(Find("SceneObj"));
+		Level("_002 Test", 10, At(Spawn, 0, 0));
+		PlayerPrefs.SetString("DebugLevel", "_002 Test");
+		Engine.LoadLevel("Game");
+		Run("key Space", "");
+		Assert.Null(Find("Cutscene"));
+		Assert.NotNull(Find("SceneObj"));
 		Assert.DoesNotContain("Exception", Log);
 	}
 
