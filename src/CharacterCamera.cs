@@ -60,6 +60,7 @@ public class CharacterCamera : MonoBehaviour {
 					// Pinch of 100 pixels outward widens FOV by 10 degrees, held within 20 to 70.
 					cam.fieldOfView+=delta*0.1f;
 					cam.fieldOfView = Mathf.Clamp(cam.fieldOfView, 20f, 70f);
+					previousDistance = newDistance;
 				}
 				
 			}else{

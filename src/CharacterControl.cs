@@ -126,9 +126,9 @@ public class CharacterControl : MonoBehaviour
 			float ops = optimalDist;
 			Transform hookedBody = null;
 			// Line extended 10 percent past the anchor so it still meets the surface; anything
-			// closer in front becomes the new anchor.
+			// closer in front becomes the new anchor, and when it meets nothing the hook lets go.
 			RaycastHit2D stuff = Physics2D.Linecast(transform.position, hookPos + (hookPos-transform.position)*0.1f, 1);
-			if(stuff.transform.GetComponent<Part>().grippable){
+			if(stuff && stuff.transform.GetComponent<Part>().grippable){
 				hookPos = stuff.point;
 				if(stuff.transform.GetComponent<Rigidbody2D>()!=null){
 					// On a moving rigidbody the anchor jumps to its centre so the rope follows

@@ -61,6 +61,21 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
+	public void HookLetsGoWhenItsAnchorIsGone()
+	{
+		Level("_001 Test", 10, At(Spawn, 0, 0), At(Block, 0, 6));
+		Play();
+		Run(Click(5, 0));
+		Run("wait 0.1");
+		Run(Click(0, 6));
+		Run("wait 0.3");
+		Object.Destroy(Find("Block(Clone)"));
+		Run("wait 0.1");
+		Assert.Equal(Vector3.zero, Player.GetComponent<LineRenderer>().positions[1]);
+		Assert.DoesNotContain("Exception", Log);
+	}
+
+	[Fact]
 	public void PlayerSticksToABlockButNotToMetal()
 	{
 		Level("_001 Test", 10, At(Spawn, 0, 0), At(Block, 3, -2), At(Metal, -3, -2));
@@ -79,6 +94,8 @@ public class GameTests : GameTest
 		Play();
 		Run("mouse 840 400", "wait 1");
 		Assert.True(Vector3.Distance(new Vector3(5, 1.4f, -25), Camera.main.transform.position) < 0.05f);
+		Run("touch 540 360 740 360", "touch 565 360 715 360", "touch 565 360 715 360");
+		Assert.Equal(55, Camera.main.fieldOfView, 3);
 	}
 
 	[Fact]
