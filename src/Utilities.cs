@@ -32,7 +32,8 @@ public class Utilities : MonoBehaviour
     //This is the function to save the XML file by specifying the path
     public static void SaveXML(string path, object obj)
     {
-        XmlSerializer serializer = new XmlSerializer(typeof(object));
+        // The object's own type is named to the serializer, so that a class of the game's saves too.
+        XmlSerializer serializer = new XmlSerializer(typeof(object), new[] { obj.GetType() });
 
         // Write the XML file
         using (FileStream stream = new FileStream(path, FileMode.Create))

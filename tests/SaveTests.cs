@@ -12,6 +12,8 @@ public class SaveTests : GameTest
 		Utilities.SaveObj("note.xml", "hello");
 		Assert.True(Utilities.FileExists("note.xml"));
 		Assert.Equal("hello", Utilities.LoadObj("note.xml"));
+		Utilities.SaveObj("user.xml", new UserSave { name = "Ann" });
+		Assert.Contains("<name>Ann</name>", File.ReadAllText("user.xml"));
 	}
 
 	[Fact]
