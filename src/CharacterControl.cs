@@ -49,7 +49,7 @@ public class CharacterControl : MonoBehaviour
 				// Dots sit at 1 to 4 steps along the aim, scrolled by normalizedScroll in 0..1,
 				// spaced 3.5 units times stick magnitude.
 				nLinePos = cam.WorldToScreenPoint((Vector2)transform.position+dir*(i+normalizedScroll)*(Vector3.up*Input.GetAxis("Vertical") + Vector3.right*Input.GetAxis("Horizontal")).magnitude*3.5f);
-				GUI.DrawTexture(new Rect(nLinePos.x-10,Screen.height-(nLinePos.y-10),20,20), tex);
+				GUI.DrawTexture(new Rect(nLinePos.x-10,Screen.height-(nLinePos.y+10),20,20), tex);
 			}
 		}
 	}

@@ -280,10 +280,10 @@ public class LevelEditor : MonoBehaviour
             //Hack to get the directory from the _Assets folder.
             string path = Application.dataPath;
             if (path.Contains("Assets")) { }
-            path = Path.GetFullPath(Path.Combine(path, @"..\"));
+            path = Path.GetFullPath(Path.Combine(path, ".."));
             
             MonoBehaviour.print(path);
-            final = new List<string>(Directory.GetFiles(path, "*.*"));
+            final = new List<string>(Directory.GetFiles(path, "*.sloth*"));
         }
 
         foreach (TextAsset file in XMLfiles)
@@ -405,7 +405,7 @@ public class LevelEditor : MonoBehaviour
                 Manager.currentLev = i - 1;
                 print(i);
             }
-            using (FileStream o1 = new FileStream(Directory.GetFiles(Path.GetFullPath(Path.Combine(path, @"..\")), named + ".sloth*")[0], FileMode.Open))
+            using (FileStream o1 = new FileStream(Directory.GetFiles(Path.GetFullPath(Path.Combine(path, "..")), named + ".sloth*")[0], FileMode.Open))
             {
                 BinaryFormatter bin = new BinaryFormatter();
                 bin.Binder = new LevelBinder();

@@ -92,10 +92,10 @@ public class LevelManager : MonoBehaviour
                 return gold;
 
             case Medals.developer:
-                return gold;
+                return developer;
 
             case Medals.legend:
-                return gold;
+                return legend;
         }
 
         return failure;
@@ -144,7 +144,7 @@ public class LevelManager : MonoBehaviour
         //Hack to get the directory from the _Assets folder.
         string path = Application.dataPath;
         if (path.Contains("Assets")) { }
-        path = Path.GetFullPath(Path.Combine(path, @"..\"));
+        path = Path.GetFullPath(Path.Combine(path, ".."));
 
         MonoBehaviour.print(path);
         files = Directory.GetFiles(path, "_*.sloth*");

@@ -9,8 +9,8 @@ public class RandomizeAudioPitch : MonoBehaviour {
 
 	void Start () {
 
-		// With a single clip, the clip already on the AudioSource is kept.
-		if (clips != null && clips.Length > 1)
+		// With no clips, the clip already on the AudioSource is kept.
+		if (clips != null && clips.Length > 0)
 		{
 			GetComponent<AudioSource>().clip = clips[Random.Range(0, clips.Length)];
 		}
