@@ -111,6 +111,8 @@ public static partial class Scenes
 		move.panSpeed = 60;
 		move.zoomSpeed = 10;
 		Obj("Cursor");
+		// Opening a mobile level raises the progress, as playing it does.
+		Obj("PlayerSaveData").AddComponent<PlayerSaveData>();
 		Editor(false);
 	}
 

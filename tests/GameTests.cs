@@ -194,6 +194,9 @@ public class GameTests : GameTest
 		Play("_003 Third");
 		Assert.Equal("Spawn(Clone)", Assert.Single(Placed()).name);
 		Assert.Equal(2, PlayerPrefs.GetInt("MaxSave"));
+		Engine.LoadLevel("LevelEditor");
+		Run("", "click Open", "");
+		Assert.Equal("Spawn(Clone)", Assert.Single(Placed()).name);
 	}
 
 	[Fact]
