@@ -60,20 +60,19 @@ public class CharacterControl : MonoBehaviour
 		// reads as none.
 		if(hookPos == Vector3.zero && extendingPos != Vector2.zero){
 			// The extending hook gives up past 20 units and retracts at four times grappleSpeed.
-			if(Vector2.Distance(extendingPos, (Vector2)transform.position) > 20){
+			if(Vector2.Distance(extendingPos, transform.position) > 20){
 				retract = true;
 			}
 			if(retract){
-				extendingPos = Vector2.MoveTowards(extendingPos, (Vector2)transform.position, grappleSpeed*Time.deltaTime*4f);
+				extendingPos = Vector2.MoveTowards(extendingPos, transform.position, grappleSpeed*Time.deltaTime*4f);
 				if(extendingPos == (Vector2)transform.position){
 					retract = false;
 					extendingPos = Vector2.zero;
 				}
 			}else{
-				RaycastHit2D hit = new RaycastHit2D();
 				// Short ray covers this step; the linecast back to the body catches surfaces
 				// passed between steps.
-				hit = Physics2D.Raycast(extendingPos, extendingDir, grappleSpeed*Time.deltaTime, 1);
+				RaycastHit2D hit = Physics2D.Raycast(extendingPos, extendingDir, grappleSpeed*Time.deltaTime, 1);
 				if(!hit){
 					hit = Physics2D.Linecast(transform.position, extendingPos, 1);
 				}
@@ -82,7 +81,7 @@ public class CharacterControl : MonoBehaviour
 					if(hit.transform.GetComponent<Part>().grippable){
 						retract = true;
 						hookPos = hit.point;
-						GameObject go = Instantiate(cling, hit.point, Quaternion.identity) as GameObject;
+						Instantiate(cling, hit.point, Quaternion.identity);
 						// Rope length starts as the distance at the moment of attachment.
 						optimalDist = Vector3.Distance(transform.position, hookPos);
 					}else{
@@ -113,14 +112,13 @@ public class CharacterControl : MonoBehaviour
 				}else{
 					retract = true;
 					// Releasing starts retraction from the old anchor point.
-					extendingPos = (Vector2)hookPos;
+					extendingPos = hookPos;
 					hookPos = Vector3.zero;
 				}
 			}
 		}
 		if(hookPos!=Vector3.zero){
 			float dist = Vector3.Distance(transform.position, hookPos);
-            Vector3 truePos = (hookPos-transform.position).normalized*optimalDist;
             // Spring force grows with both the anchor offset and the overstretch, scaled by 100.
             Vector3 diffe = (hookPos-transform.position)*(dist-optimalDist)*100;
 			float ops = optimalDist;
@@ -179,7 +177,7 @@ public class CharacterControl : MonoBehaviour
 			hook.gameObject.SetActive(true);
 			hand.gameObject.SetActive(true);
 			arm.gameObject.SetActive(false);
-			hook.LookAt((Vector3)extendingPos);
+			hook.LookAt(extendingPos);
 			hand.position = new Vector3(extendingPos.x,extendingPos.y, transform.position.z);
 			hand.LookAt(hook.position);
 			hand.Rotate(180,0,0);
@@ -273,8 +271,7 @@ public class CharacterControl : MonoBehaviour
 
 	void Kill()
 	{
-		GameObject shards = Instantiate(explosion, transform.position, Quaternion.Euler(0,0,Random.Range(0f, 360f)))as GameObject;
-		Manager.explosion = shards;
+		Manager.explosion = Instantiate(explosion, transform.position, Quaternion.Euler(0,0,Random.Range(0f, 360f)))as GameObject;
 		Destroy(gameObject);
 	}
 }
