@@ -35,8 +35,8 @@ public class BarrellLogger : MonoBehaviour {
 		sbarrellarge = barrellarge;
 		// Only clone names below are recorded; any other tagged object is destroyed by Recalc and
 		// never restored.
-		GameObject[] gets = GameObject.FindGameObjectsWithTag("Barrell");
-		foreach(GameObject go in gets){
+		GameObject[] barrells = GameObject.FindGameObjectsWithTag("Barrell");
+		foreach(GameObject go in barrells){
 			if(go.transform.name == "ExplosiveBarrell(Clone)"){
 				positions.Add(new Barrell(sbarrellexplosive, go.transform.position, go.transform.rotation));
 			}

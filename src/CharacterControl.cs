@@ -120,30 +120,30 @@ public class CharacterControl : MonoBehaviour
 		if(hookPos!=Vector3.zero){
 			float dist = Vector3.Distance(transform.position, hookPos);
             // Spring force grows with both the anchor offset and the overstretch, scaled by 100.
-            Vector3 diffe = (hookPos-transform.position)*(dist-optimalDist)*100;
-			float ops = optimalDist;
+            Vector3 pull = (hookPos-transform.position)*(dist-optimalDist)*100;
+			float lastOptimalDist = optimalDist;
 			Transform hookedBody = null;
 			// Line extended 10 percent past the anchor so it still meets the surface; anything
 			// closer in front becomes the new anchor, and when it meets nothing the hook lets go.
-			RaycastHit2D stuff = Physics2D.Linecast(transform.position, hookPos + (hookPos-transform.position)*0.1f, 1);
-			if(stuff && stuff.transform.GetComponent<Part>().grippable){
-				hookPos = stuff.point;
-				if(stuff.transform.GetComponent<Rigidbody2D>()!=null){
+			RaycastHit2D ropeHit = Physics2D.Linecast(transform.position, hookPos + (hookPos-transform.position)*0.1f, 1);
+			if(ropeHit && ropeHit.transform.GetComponent<Part>().grippable){
+				hookPos = ropeHit.point;
+				if(ropeHit.transform.GetComponent<Rigidbody2D>()!=null){
 					// On a moving rigidbody the anchor jumps to its centre so the rope follows
 					// that body.
-					hookPos = stuff.transform.position;
-					hookedBody = stuff.transform;
+					hookPos = ropeHit.transform.position;
+					hookedBody = ropeHit.transform;
 				}
 				optimalDist = Vector3.Distance(transform.position, hookPos);
 			}else{
 				hookPos = Vector3.zero;
 			}
 			// Rope pulls only when stretched beyond its length from before this frame's recompute.
-			if(dist > ops){
-                body.AddForce(diffe);
+			if(dist > lastOptimalDist){
+                body.AddForce(pull);
                 body.AddForce(body.velocity * 0.5f);
 				if(hookedBody!=null){
-					hookedBody.GetComponent<Rigidbody2D>().AddForce(-diffe*0.5f);
+					hookedBody.GetComponent<Rigidbody2D>().AddForce(-pull*0.5f);
 				}
 			}
 			if(optimalDist>0.05f){
@@ -209,14 +209,14 @@ public class CharacterControl : MonoBehaviour
 		float distance;
 		if(playerPlane.Raycast(cam.ScreenPointToRay(Input.mousePosition), out distance)){
 			Vector3 target = cam.ScreenPointToRay(Input.mousePosition).GetPoint(distance);
-			Vector2 hit = (target - transform.position).normalized;
+			Vector2 dir = (target - transform.position).normalized;
 			if(Input.GetAxis("Horizontal") != 0f || Input.GetAxis("Vertical") != 0f){
-				hit = (Vector3.up*Input.GetAxis("Vertical") + Vector3.right*Input.GetAxis("Horizontal")).normalized;
+				dir = (Vector3.up*Input.GetAxis("Vertical") + Vector3.right*Input.GetAxis("Horizontal")).normalized;
 			}
 			// Launch pushes with 700; a carrying body, if any, is pushed back with 300.
-			body.AddForce(hit*700);
+			body.AddForce(dir*700);
 			if(transform.parent != null){
-				transform.parent.GetComponent<Rigidbody2D>().AddForce(-hit*300);
+				transform.parent.GetComponent<Rigidbody2D>().AddForce(-dir*300);
 			}
 		}
 		transform.parent = null;
@@ -230,19 +230,19 @@ public class CharacterControl : MonoBehaviour
 		float distance;
 		if(playerPlane.Raycast(cam.ScreenPointToRay(Input.mousePosition), out distance)){
 			Vector3 target = cam.ScreenPointToRay(Input.mousePosition).GetPoint(distance);
-			Vector2 hit = (target - transform.position).normalized;
+			Vector2 dir = (target - transform.position).normalized;
 			if(Input.GetAxis("Horizontal") != 0f || Input.GetAxis("Vertical") != 0f){
-				hit = (Vector3.up*Input.GetAxis("Vertical") + Vector3.right*Input.GetAxis("Horizontal")).normalized;
+				dir = (Vector3.up*Input.GetAxis("Vertical") + Vector3.right*Input.GetAxis("Horizontal")).normalized;
 			}
 			extendingPos = transform.position;
-			extendingDir = hit;
+			extendingDir = dir;
 			retract = false;
 			Instantiate(fire, transform.position, transform.rotation);
 		}
 	}
 
 	void OnCollisionStay2D(Collision2D other){
-        bool test = false;
+        bool stuck = false;
 		// The 0.1 s cooldown stops sticking right after a landing; fast hits stick only when
 		// meeting the surface at over 125 degrees.
 		if(!grounded && cooldown < 0f){
@@ -251,18 +251,18 @@ public class CharacterControl : MonoBehaviour
 					groundNormal = other.contacts[0].normal;
             	    Ground(true);
 	                cooldown = 0.1f;
-	                test = true;
+	                stuck = true;
 				}
 			}else{
 				if(other.transform.GetComponent<Part>().grippable){
 					groundNormal = other.contacts[0].normal;
             	    Ground(true);
 	                cooldown = 0.1f;
-	                test = true;
+	                stuck = true;
 				}
 			}
 		}
-        if(test && other.gameObject.GetComponent<Rigidbody2D>() != null){
+        if(stuck && other.gameObject.GetComponent<Rigidbody2D>() != null){
 			transform.parent = other.transform;
 			transform.up = groundNormal;
 			body.mass = 0.1f;
